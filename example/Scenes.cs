@@ -55,7 +55,7 @@ public static class Scenes
 		Make ("Back");
 		Make<Text> ("Totalcash");
 		GameObject settings = Make ("SettingMenu");
-		foreach (string image in new[] { "SteeringOption", "Low", "On" }) {
+		foreach (string image in new[] { "SteeringOption", "Low", "On", "Meter" }) {
 			Make<Image> (image, settings);
 		}
 	}

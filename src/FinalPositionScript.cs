@@ -29,7 +29,7 @@ public class FinalPositionScript : MonoBehaviour {
 	GameObject Pos;
 
 	void Start () {
-		currentBus = PlayerPrefs.GetInt ("SelectedBus");
+		currentBus = PlayerPrefs.GetInt ("SelectedBus", 1);
 		
 		PassengerCount = 0;
 		isPassengerIsInTheBus = false;

@@ -16,8 +16,8 @@ public class GameCompleteScript : MonoBehaviour {
         // ShowGameComplete froze time at 0, so it must be restored before loading.
         Time.timeScale = 1;
 
-        int level = PlayerPrefs.GetInt("CurrentLevel", 1);
         int mode = PlayerPrefs.GetInt("ModeSelection");
+        int level = PlayerPrefs.GetInt("CurrentLevel" + mode, 1);
 
         level += 1;
 

@@ -9,10 +9,10 @@ public class LevelSelectionScript : MonoBehaviour {
 		// The grid assumes exactly 10 lock children under "Locks"; fewer throws in GetChild.
 		locks = new GameObject[10];
 		// Unlocked count is stored per mode and defaults to 1, so level 1 is always open; a stored
-		// value above 10 overruns locks.
+		// value above 10 opens every lock.
 		int totalLevel = PlayerPrefs.GetInt("totalLevels"+ModeSelection,1);
 		selectedLevel = totalLevel-1;
-		// Written under the unsuffixed key, while LevelButtonClicked and LoadLevel use the
+		// Written under the unsuffixed key, which nothing reads; the level played is kept under the
 		// mode-suffixed key.
 		PlayerPrefs.SetInt("CurrentLevel",selectedLevel+1);
 		
@@ -24,7 +24,7 @@ public class LevelSelectionScript : MonoBehaviour {
 		for(int i=0;i<10;i++){
 			locks[i].SetActive(true);
 		}
-		for(int i=0;i<totalLevel;i++)
+		for(int i=0;i<totalLevel && i<10;i++)
 			locks[i].SetActive(false);
 	}
 	public void LevelButtonClicked(int level){

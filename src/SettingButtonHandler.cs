@@ -37,6 +37,7 @@ public class SettingButtonHandler : MonoBehaviour
 		SteeringMode = GameObject.Find ("SteeringOption").GetComponent<Image> ();
 		Graphics = GameObject.Find ("Low").GetComponent<Image> ();
 		Music = GameObject.Find ("On").GetComponent<Image> ();
+		Matrics = GameObject.Find ("Meter").GetComponent<Image> ();
 	}
 
 	void Start ()
@@ -66,6 +67,7 @@ public class SettingButtonHandler : MonoBehaviour
 			SteeringMode.sprite = Resources.Load <Sprite> ("tilt");
 		}
 
+		MatricsControl = 1;
 		GraphicsControl = 1;
 		int isGraphics = PlayerPrefs.GetInt ("GraphicsControls", 1);
 		if (isGraphics == 1) {
