@@ -31,6 +31,42 @@ public abstract class Play
 	}
 
 	/// <summary>
+	/// From the menu in that mode (CareerMode, FreeMode), through the level selection, into the
+	/// level behind its objective dialog.
+	/// </summary>
+	protected static void StartLevel (string mode, int level = 0)
+	{
+		Do ("click MainMenuScriptNew " + mode, "click MainMenuScriptNew PlayButtonClicked", "click LevelSelectionScript LevelButtonClicked " + level, "wait 2");
+	}
+
+	/// <summary>
+	/// The three passengers of the active stop reach that trigger.
+	/// </summary>
+	protected static void Passengers (string trigger)
+	{
+		Do ("enter " + trigger + " Passenger1", "enter " + trigger + " Passenger2", "enter " + trigger + " Passenger3");
+	}
+
+	/// <summary>
+	/// Both pairs of stops, after OK, up to the level complete dialog.
+	/// </summary>
+	protected static void PlayStops ()
+	{
+		for (int i = 1; i <= 2; i++) {
+			Do ("enter PickUp" + i + " Bus");
+			Passengers ("PassengerEndPosition");
+			Do ("wait 2", "enter DropOff" + i + " Bus", "wait 1.5");
+			Passengers ("PassengerEndPositionFinalPosition");
+			Do ("wait 0.1");
+		}
+	}
+
+	protected static T Get<T> (string name) where T : Component
+	{
+		return Find (name).GetComponent<T> ();
+	}
+
+	/// <summary>
 	/// The active object of that name, else the first of that name.
 	/// </summary>
 	protected static GameObject Find (string name)
