@@ -239,7 +239,7 @@ public class GameplayScript : MonoBehaviour {
 		GameObject.Find ("GPSound").GetComponent<AudioSource>().Stop ();
 		GameObject.Find ("LevelFailsound").GetComponent<AudioSource>().Play ();
 
-		Invoke ("LoadFailAd", 1);
+		LoadFailAd ();
 	}
 
 	public void ShowGameComplete()
@@ -277,7 +277,7 @@ public class GameplayScript : MonoBehaviour {
 		GameObject.Find ("GPSound").GetComponent<AudioSource>().Stop ();
 		GameObject.Find ("LevelCompleteSound").GetComponent<AudioSource>().Play ();
 
-		Invoke ("LoadCompleteAd",1);
+		LoadCompleteAd ();
 	}
 	/// <summary>
 	/// Drops fractions and pads seconds. For example, 125.7 gives "2 : 05".

@@ -59,6 +59,7 @@ public class LeftIndicator : MonoBehaviour {
 	
 		// CancelInvoke clears any running left or hazard chain before switching pattern.
 		CancelInvoke ();
+		isLeftIndicator = false;
 		leftIndicator.SetActive (false);
 		RightIndicator.SetActive (true);
 		
@@ -80,6 +81,7 @@ public class LeftIndicator : MonoBehaviour {
 	/// </summary>
 	public void StopIndicator() {
 				CancelInvoke ();
+				isLeftIndicator = false;
 				leftIndicator.SetActive (true);
 				RightIndicator.SetActive (true);
 				

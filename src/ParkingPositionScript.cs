@@ -117,7 +117,7 @@ public class ParkingPositionScript : MonoBehaviour
 
 			// The bus keeps its own height and takes this stop's x and z.
 			bus.transform.position = new Vector3 (transform.position.x, bus.transform.position.y, transform.position.z);
-			bus.transform.localEulerAngles = new Vector3 (transform.rotation.x, 0, transform.rotation.z);
+			bus.transform.localEulerAngles = new Vector3 (transform.eulerAngles.x, 0, transform.eulerAngles.z);
 			// Kinematic keeps physics from moving the bus while passengers board. DriveBusAgain
 			// turns it back off.
 			bus.GetComponent<Rigidbody> ().isKinematic = true;

@@ -52,7 +52,7 @@ public class SettingButtonHandler : MonoBehaviour
 		Sound = GameObject.Find ("MMSound");
 		audio = Sound.GetComponent<AudioSource> ();
 
-		settingControl = 1;
+		settingControl = PlayerPrefs.GetInt ("SteeringControls", 1);
 		// The sprite follows the saved value: 1 is button, 2 is steering, 3 is tilt. Any other
 		// value leaves the sprite unchanged.
 		int SteeringControls = PlayerPrefs.GetInt ("SteeringControls", 1);
@@ -68,7 +68,7 @@ public class SettingButtonHandler : MonoBehaviour
 		}
 
 		MatricsControl = 1;
-		GraphicsControl = 1;
+		GraphicsControl = PlayerPrefs.GetInt ("GraphicsControls", 1);
 		int isGraphics = PlayerPrefs.GetInt ("GraphicsControls", 1);
 		if (isGraphics == 1) {
 			Graphics.sprite = Resources.Load <Sprite> ("low");
@@ -84,7 +84,7 @@ public class SettingButtonHandler : MonoBehaviour
 
 
 		// The music setting touches only MMSound's AudioSource: 1 sets volume to 1, 2 mutes it.
-		MusicControl = 1;
+		MusicControl = PlayerPrefs.GetInt ("MusicControl", 1);
 		int issound = PlayerPrefs.GetInt ("MusicControl", 1);
 		if (issound == 1) {
 			audio.volume = 1;

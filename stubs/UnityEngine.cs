@@ -134,6 +134,7 @@ namespace UnityEngine
 		public Transform parent { get; private set; }
 		public Vector3 position { get; set; }
 		public Quaternion rotation { get; set; } = new Quaternion (0, 0, 0, 1);
+		public Vector3 eulerAngles { get; set; }
 		public Vector3 localEulerAngles { get; set; }
 		public int childCount => children.Count;
 

@@ -53,8 +53,10 @@ public class LevelTests : Play
 		Assert.Equal ("1 : 00", Get<Text> ("Time").text);
 		Assert.False (Find ("GameFailDialog").activeSelf);
 
+		output.GetStringBuilder ().Clear ();
 		Do ("wait 61", "wait 1");
 		Assert.True (Find ("GameFailDialog").activeSelf);
+		Assert.Contains ("interstitial ad shows", output.ToString ());
 		Assert.True (Get<AudioSource> ("LevelFailsound").isPlaying);
 		Assert.Equal (0, Time.timeScale);
 		Assert.True (GameplayScript.isGameComplete);
@@ -76,9 +78,11 @@ public class LevelTests : Play
 		PlayerPrefs.SetInt ("totalLevels1", 3);
 		StartLevel ("CareerMode", 2);
 		Do ("click ObjectiveDialogScript OkButtonClicked");
+		output.GetStringBuilder ().Clear ();
 		PlayStops ();
 
 		Assert.True (Find ("GameCompleteDialog").activeSelf);
+		Assert.Contains ("interstitial ad shows", output.ToString ());
 		Assert.Equal ("3000", Get<Text> ("Reward").text);
 		Assert.Equal (3500, PlayerPrefs.GetInt ("UserCash"));
 		Assert.Equal (4, PlayerPrefs.GetInt ("totalLevels1"));

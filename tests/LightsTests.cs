@@ -76,6 +76,10 @@ public class LightsTests : Play
 		Assert.Equal (new[] { true, false, true }, Blink ("LeftLight", 0.7f));
 		Assert.True (Find ("RightLight").activeSelf);
 
+		Do ("click LeftIndicator leftindicatoron", "click LeftIndicator rightindicatoron", "click LeftIndicator leftindicatoron");
+		Assert.Equal (new[] { true, false, true }, Blink ("LeftLight", 0.7f));
+		Assert.False (Find ("RightLight").activeSelf);
+
 		Do ("click LeftIndicator hornButtonDown");
 		Assert.True (Get<AudioSource> ("HornSound").enabled);
 		Do ("click LeftIndicator hornButtonUp");
