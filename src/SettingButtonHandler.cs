@@ -52,10 +52,10 @@ public class SettingButtonHandler : MonoBehaviour
 		Sound = GameObject.Find ("MMSound");
 		audio = Sound.GetComponent<AudioSource> ();
 
-		settingControl = PlayerPrefs.GetInt ("SteeringControls", 1);
 		// The sprite follows the saved value: 1 is button, 2 is steering, 3 is tilt. Any other
 		// value leaves the sprite unchanged.
 		int SteeringControls = PlayerPrefs.GetInt ("SteeringControls", 1);
+		settingControl = SteeringControls;
 		if (SteeringControls == 1) {
 			SteeringMode.sprite = Resources.Load <Sprite> ("button");
 		}
@@ -68,8 +68,8 @@ public class SettingButtonHandler : MonoBehaviour
 		}
 
 		MatricsControl = 1;
-		GraphicsControl = PlayerPrefs.GetInt ("GraphicsControls", 1);
 		int isGraphics = PlayerPrefs.GetInt ("GraphicsControls", 1);
+		GraphicsControl = isGraphics;
 		if (isGraphics == 1) {
 			Graphics.sprite = Resources.Load <Sprite> ("low");
 		}
@@ -84,8 +84,8 @@ public class SettingButtonHandler : MonoBehaviour
 
 
 		// The music setting touches only MMSound's AudioSource: 1 sets volume to 1, 2 mutes it.
-		MusicControl = PlayerPrefs.GetInt ("MusicControl", 1);
 		int issound = PlayerPrefs.GetInt ("MusicControl", 1);
+		MusicControl = issound;
 		if (issound == 1) {
 			audio.volume = 1;
 			Music.sprite = Resources.Load <Sprite> ("On");
