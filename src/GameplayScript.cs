@@ -46,7 +46,7 @@ public class GameplayScript : MonoBehaviour {
 
 		
 		// Spawned in Awake, before any Start in the scene runs.
-		GameObject buscontrilerObject = Instantiate(Resources.Load("BusGame")) as GameObject;
+		Instantiate(Resources.Load("BusGame"));
 		
 		busSpeedText = GameObject.Find ("Speed").GetComponent<Text> ();
 		Matrics = GameObject.Find ("Meter").GetComponent<Image> ();
