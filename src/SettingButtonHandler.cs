@@ -68,29 +68,29 @@ public class SettingButtonHandler : MonoBehaviour
 		}
 
 		MatricsControl = 1;
-		int isGraphics = PlayerPrefs.GetInt ("GraphicsControls", 1);
-		GraphicsControl = isGraphics;
-		if (isGraphics == 1) {
+		int graphics = PlayerPrefs.GetInt ("GraphicsControls", 1);
+		GraphicsControl = graphics;
+		if (graphics == 1) {
 			Graphics.sprite = Resources.Load <Sprite> ("low");
 		}
 		
-		else if (isGraphics == 2) {
+		else if (graphics == 2) {
 			
 			Graphics.sprite = Resources.Load <Sprite> ("medium");
 		}
-		else if (isGraphics == 3) {
+		else if (graphics == 3) {
 			Graphics.sprite = Resources.Load <Sprite> ("high");
 		}
 
 
 		// The music setting touches only MMSound's AudioSource: 1 sets volume to 1, 2 mutes it.
-		int issound = PlayerPrefs.GetInt ("MusicControl", 1);
-		MusicControl = issound;
-		if (issound == 1) {
+		int music = PlayerPrefs.GetInt ("MusicControl", 1);
+		MusicControl = music;
+		if (music == 1) {
 			audio.volume = 1;
 			Music.sprite = Resources.Load <Sprite> ("On");
 		}
-		else if (issound == 2) {
+		else if (music == 2) {
 			audio.volume = 0;
 			Music.sprite = Resources.Load <Sprite> ("off");
 		}
