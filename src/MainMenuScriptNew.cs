@@ -22,15 +22,15 @@ public class MainMenuScriptNew : MonoBehaviour
 		ExitDialog.SetActive (false);
 		// Rate Us Dialog
 
-		int isRateDialogAllowed = PlayerPrefs.GetInt ("ShowRateDialog", 1);
+		int menuStartCount = PlayerPrefs.GetInt ("ShowRateDialog", 1);
 		int isAlreadyRated = PlayerPrefs.GetInt ("AlreadyRated");
 		// The counter starts at 1 and goes up on every menu start. The rate dialog therefore
 		// appears when it reads 3, 6, 9 and so on, until Like sets AlreadyRated.
-		if (isAlreadyRated == 0 && isRateDialogAllowed % 3 == 0) {
+		if (isAlreadyRated == 0 && menuStartCount % 3 == 0) {
 			ShowRateDialog ();
 		}
-		isRateDialogAllowed++;
-		PlayerPrefs.SetInt ("ShowRateDialog", isRateDialogAllowed);
+		menuStartCount++;
+		PlayerPrefs.SetInt ("ShowRateDialog", menuStartCount);
 	}
 
 	public void FreeMode ()
