@@ -7,17 +7,17 @@ using UnityEngine;
 public class GameOverBusTop : MonoBehaviour {
 
 	// Use this for initialization
-	bool isGameFail;
+	bool canFail;
 	void Start () {
 	
-		isGameFail = true;
+		canFail = true;
 	}
 	
 	void OnTriggerEnter (Collider other) {
 	
-		if(other.gameObject.tag == "Ground" && isGameFail)
+		if(other.gameObject.tag == "Ground" && canFail)
 		{
-		isGameFail = false;
+		canFail = false;
 			Invoke("LoadAd", 1f);
 		
 		}
