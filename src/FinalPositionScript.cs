@@ -197,13 +197,13 @@ public class FinalPositionScript : MonoBehaviour {
 		Characters.SetActive(true);
 		// Needs a child named Characters with at least three children, each with a splineMove and
 		// an Animator that has a "walk" bool.
-		Transform charactersos = transform.FindChild("Characters");
-		charactersos.GetChild(0).GetComponent<splineMove>().enabled = true;
-		charactersos.GetChild(1).GetComponent<splineMove>().enabled = true;
-		charactersos.GetChild(2).GetComponent<splineMove>().enabled = true;			
-		charactersos.GetChild(0).GetComponent<Animator>().SetBool("walk",true);
-		charactersos.GetChild(1).GetComponent<Animator>().SetBool("walk",true);
-		charactersos.GetChild(2).GetComponent<Animator>().SetBool("walk",true);
+		Transform characters = transform.FindChild("Characters");
+		characters.GetChild(0).GetComponent<splineMove>().enabled = true;
+		characters.GetChild(1).GetComponent<splineMove>().enabled = true;
+		characters.GetChild(2).GetComponent<splineMove>().enabled = true;			
+		characters.GetChild(0).GetComponent<Animator>().SetBool("walk",true);
+		characters.GetChild(1).GetComponent<Animator>().SetBool("walk",true);
+		characters.GetChild(2).GetComponent<Animator>().SetBool("walk",true);
 	}
 
 	void OnTriggerEnter (Collider other)
