@@ -160,19 +160,19 @@ public class GameplayScript : MonoBehaviour {
 
 		// 1 hides button 2. 2 hides buttons 0 and 1. 3 hides all three and turns on tilt.
 		// GameButtons needs at least three entries.
-		int i = PlayerPrefs.GetInt ("SteeringControls", 1);
-		if(i == 1)
+		int steering = PlayerPrefs.GetInt ("SteeringControls", 1);
+		if(steering == 1)
 		{
 			GameButtons[2].SetActive(false);
 		}
 
-		if(i == 2)
+		if(steering == 2)
 		{
 			GameButtons[1].SetActive(false);
 			GameButtons[0].SetActive(false);
 		}
 
-		if(i == 3)
+		if(steering == 3)
 		{
 			GameButtons[1].SetActive(false);
 			GameButtons[0].SetActive(false);
