@@ -18,13 +18,13 @@ public class LevelSelectionScript : MonoBehaviour {
 		
 		GameObject lock_parent = GameObject.Find("Locks");
 		
-		for(int i=0;i<10;i++){
+		for(int i=0;i<locks.Length;i++){
 			locks[i] = lock_parent.transform.GetChild(i).gameObject;
 		}
-		for(int i=0;i<10;i++){
+		for(int i=0;i<locks.Length;i++){
 			locks[i].SetActive(true);
 		}
-		for(int i=0;i<totalLevel && i<10;i++)
+		for(int i=0;i<totalLevel && i<locks.Length;i++)
 			locks[i].SetActive(false);
 	}
 	public void LevelButtonClicked(int level){
