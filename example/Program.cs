@@ -78,8 +78,7 @@ public static class Host
 	{
 		Type type = typeof (GameplayScript).Assembly.GetType (typeName) ?? throw new ArgumentException ("unknown type");
 		MethodInfo method = type.GetMethod (methodName) ?? throw new ArgumentException ("unknown method");
-		Component target = Engine.objects.Where (o => o.activeInHierarchy).Select (o => o.GetComponent (type))
-			.FirstOrDefault (c => c != null) ?? throw new ArgumentException ("no active " + typeName);
+		object target = UnityEngine.Object.FindObjectOfType (type) ?? throw new ArgumentException ("no active " + typeName);
 		method.Invoke (target, BindingFlags.DoNotWrapExceptions, null, args, null);
 	}
 

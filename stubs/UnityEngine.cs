@@ -30,7 +30,15 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T> () where T : Object
 		{
-			return Engine.objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components).OfType<T> ().FirstOrDefault ();
+			return (T)FindObjectOfType (typeof (T));
+		}
+
+		/// <summary>
+		/// The first component of that type on an active object, as the host's button presses find it.
+		/// </summary>
+		public static Object FindObjectOfType (Type type)
+		{
+			return Engine.objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components).FirstOrDefault (type.IsInstanceOfType);
 		}
 	}
 
@@ -73,11 +81,6 @@ namespace UnityEngine
 		public T GetComponent<T> () where T : class
 		{
 			return components.OfType<T> ().FirstOrDefault ();
-		}
-
-		public Component GetComponent (Type type)
-		{
-			return components.FirstOrDefault (type.IsInstanceOfType);
 		}
 
 		/// <summary>
