@@ -89,9 +89,17 @@ public static class Host
 		target.SendMessage (message, collider);
 	}
 
+	/// <summary>
+	/// The active object of that name, else the first of that name.
+	/// </summary>
+	public static GameObject Find (string name)
+	{
+		return GameObject.Find (name) ?? Engine.objects.FirstOrDefault (o => o.name == name) ?? throw new ArgumentException ("unknown object");
+	}
+
 	static string Show (string name)
 	{
-		GameObject obj = GameObject.Find (name) ?? Engine.objects.FirstOrDefault (o => o.name == name) ?? throw new ArgumentException ("unknown object");
+		GameObject obj = Find (name);
 		string shown = name + (obj.activeInHierarchy ? " active" : " inactive");
 		Text text = obj.GetComponent<Text> ();
 		Image image = obj.GetComponent<Image> ();

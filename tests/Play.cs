@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -66,12 +65,9 @@ public abstract class Play
 		return Find (name).GetComponent<T> ();
 	}
 
-	/// <summary>
-	/// The active object of that name, else the first of that name.
-	/// </summary>
 	protected static GameObject Find (string name)
 	{
-		return GameObject.Find (name) ?? Engine.objects.First (o => o.name == name);
+		return Host.Find (name);
 	}
 }
 
